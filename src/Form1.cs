@@ -119,7 +119,7 @@ namespace WindowsFormsApplication1
             string str = "\x1b!?";
             byte[] com_buffer = Encoding.ASCII.GetBytes(str);
 
-            int command_length = 6;
+            int command_length = com_buffer.Length;
             ushort length = (ushort)command_length;
 
             print.WriteUsb(userid, com_buffer, length);
@@ -225,7 +225,7 @@ namespace WindowsFormsApplication1
             string buf = "SELFTEST\r\n";
 
             byte[] buffer = Encoding.ASCII.GetBytes(buf);
-            print.WriteUsb(userid, buffer,14);
+            print.WriteUsb(userid, buffer, (ushort)buffer.Length);
           
 
         }
