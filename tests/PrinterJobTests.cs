@@ -77,12 +77,13 @@ namespace WindowsFormsApplication1.Tests
         public void Send_file_sends_the_text_of_the_file_picked_in_the_dialog_and_nothing_when_cancelled()
         {
             string file = Path.Combine(folder, "label.txt");
-            File.WriteAllText(file, "SIZE 40 mm,30 mm\r\nPRINT 1\r\n");
+            string text = "SIZE 40 mm,30 mm\r\nPRINT 1\r\n";
+            File.WriteAllText(file, text);
             SendFile("xdotool key Escape");
             Assert.Equal("", Received());
 
             SendFile("xdotool type --delay 5 '" + file + "' && xdotool key Return");
-            Assert.Equal("SIZE 40 mm,30 mm\r\nPRINT 1\r\n", Received());
+            Assert.Equal(text, Received());
         }
     }
 }
