@@ -100,7 +100,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Asks the printer for its status and shows it in textBox1. Only the first reply byte is
-        /// examined; any value not listed below leaves the previous text in the box.
+        /// examined; no reply, or any value not listed below, leaves the previous text in the box.
         /// </summary>
         private void get_status_Click(object sender, EventArgs e)
         {
@@ -129,7 +129,7 @@ namespace WindowsFormsApplication1
 
             // Each branch shows one status byte as words. 0x08 to 0x0b all read as no ribbon, and
             // 0x20 reads the same as 0x04.
-            if (buffer[0]==0x00)
+            if (read_count > 0 && buffer[0]==0x00)
             {
                 StringBuilder s = new StringBuilder("准备就绪");
                 textBox1.Text = s.ToString();

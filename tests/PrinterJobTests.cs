@@ -42,7 +42,7 @@ namespace WindowsFormsApplication1.Tests
         }
 
         [Fact]
-        public void Read_status_shows_the_reply_as_words_and_an_unlisted_byte_leaves_them()
+        public void Read_status_shows_the_reply_as_words_and_an_unlisted_byte_or_no_reply_leaves_them()
         {
             File.WriteAllText(Path.Combine(folder, "status"), "04");
             Click("get_status");
@@ -50,6 +50,11 @@ namespace WindowsFormsApplication1.Tests
             Assert.Equal("\x1b!?", Received());
 
             File.WriteAllText(Path.Combine(folder, "status"), "7f");
+            Click("get_status");
+            Assert.Equal("纸张缺纸", form.Controls["textBox1"].Text);
+
+            // The stand-in can't reach a printer kept in a missing folder, so no reply is read.
+            Environment.SetEnvironmentVariable("USBPRINT_DIR", Path.Combine(folder, "unplugged"));
             Click("get_status");
             Assert.Equal("纸张缺纸", form.Controls["textBox1"].Text);
         }
