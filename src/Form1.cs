@@ -267,6 +267,7 @@ namespace WindowsFormsApplication1
                     byte[] com_send = System.Text.Encoding.ASCII.GetBytes(data);
                     print.WriteUsb(userid, com_send, (ushort)com_send.Length);
                }
+               reader.Close();
               
             }
                 
