@@ -58,7 +58,7 @@ namespace WindowsFormsApplication1
             this.check_page.TabIndex = 1;
             this.check_page.Text = "打印自检页";
             this.check_page.UseVisualStyleBackColor = true;
-            this.check_page.Click += new System.EventHandler(this.button1_Click);
+            this.check_page.Click += new System.EventHandler(this.check_page_Click);
             // 
             // textBox1
             // 
@@ -75,7 +75,7 @@ namespace WindowsFormsApplication1
             this.button1.TabIndex = 3;
             this.button1.Text = "发送文件";
             this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click_1);
+            this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
             // openFileDialog1
             // 
@@ -211,9 +211,9 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Wired to check_page. Sends the self-test command to the printer.
+        /// Sends the self-test command to the printer.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void check_page_Click(object sender, EventArgs e)
         {
             string device_vid = "2D37";
             string device_pid = "220B";
@@ -233,7 +233,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Lets the user choose a .txt file and sends its text to the printer.
         /// </summary>
-        private void button1_Click_1(object sender, EventArgs e)      //发送文件函数
+        private void button1_Click(object sender, EventArgs e)      //发送文件函数
         {
             string device_vid = "2D37";
             string device_pid = "220B";
