@@ -119,12 +119,9 @@ namespace WindowsFormsApplication1
             string str = "\x1b!?";
             byte[] com_buffer = Encoding.ASCII.GetBytes(str);
 
-            int command_length = com_buffer.Length;
-            ushort length = (ushort)command_length;
+            print.WriteUsb(userid, com_buffer, (ushort)com_buffer.Length);
 
-            print.WriteUsb(userid, com_buffer, length);
-
-            int read_count = print.ReadUsb(userid, buffer, 10465);
+            int read_count = print.ReadUsb(userid, buffer, (ushort)buffer.Length);
            
 
             // Each branch shows one status byte as words. 0x08 to 0x0b all read as no ribbon, and
