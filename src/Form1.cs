@@ -112,16 +112,15 @@ namespace WindowsFormsApplication1
             byte[] devicevid = Encoding.ASCII.GetBytes(device_vid);
             byte[] devicepid = Encoding.ASCII.GetBytes(device_pid);
 
-            int return_userid = print.OpenUsb(devicevid, devicepid);
             // Every later call to print uses this handle as its first argument.
-            ushort userid = (ushort)return_userid;
+            ushort handle = (ushort)print.OpenUsb(devicevid, devicepid);
 
             string str = "\x1b!?";
             byte[] com_buffer = Encoding.ASCII.GetBytes(str);
 
-            print.WriteUsb(userid, com_buffer, (ushort)com_buffer.Length);
+            print.WriteUsb(handle, com_buffer, (ushort)com_buffer.Length);
 
-            int read_count = print.ReadUsb(userid, buffer, (ushort)buffer.Length);
+            int read_count = print.ReadUsb(handle, buffer, (ushort)buffer.Length);
            
 
             // Each branch shows one status byte as words. 0x08 to 0x0b all read as no ribbon, and
@@ -217,12 +216,11 @@ namespace WindowsFormsApplication1
             byte[] devicevid = Encoding.ASCII.GetBytes(device_vid);
             byte[] devicepid = Encoding.ASCII.GetBytes(device_pid);
 
-            int return_userid = print.OpenUsb(devicevid, devicepid);
-            ushort userid = (ushort)return_userid;
+            ushort handle = (ushort)print.OpenUsb(devicevid, devicepid);
             string buf = "SELFTEST\r\n";
 
             byte[] buffer = Encoding.ASCII.GetBytes(buf);
-            print.WriteUsb(userid, buffer, (ushort)buffer.Length);
+            print.WriteUsb(handle, buffer, (ushort)buffer.Length);
           
 
         }
@@ -239,8 +237,7 @@ namespace WindowsFormsApplication1
             byte[] devicevid = Encoding.ASCII.GetBytes(device_vid);
             byte[] devicepid = Encoding.ASCII.GetBytes(device_pid);
 
-            int return_userid = print.OpenUsb(devicevid, devicepid);
-            ushort userid = (ushort)return_userid;
+            ushort handle = (ushort)print.OpenUsb(devicevid, devicepid);
 
 
             // A new dialog is created here, so openFileDialog1 and its FileOk handler play no part
@@ -262,7 +259,7 @@ namespace WindowsFormsApplication1
                     // Encoding.ASCII turns any non-ASCII character, such as Chinese text, into '?'
                     // before it is sent.
                     byte[] com_send = System.Text.Encoding.ASCII.GetBytes(data);
-                    print.WriteUsb(userid, com_send, (ushort)com_send.Length);
+                    print.WriteUsb(handle, com_send, (ushort)com_send.Length);
                }
                reader.Close();
               
