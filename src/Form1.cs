@@ -253,12 +253,12 @@ namespace WindowsFormsApplication1
 
                // ReadToEnd consumes the whole stream, so the body runs at most once. An empty file
                // sends nothing.
-               for (; !reader.EndOfStream; )
+               while (!reader.EndOfStream)
                {
                     data = reader.ReadToEnd();
                     // Encoding.ASCII turns any non-ASCII character, such as Chinese text, into '?'
                     // before it is sent.
-                    byte[] com_send = System.Text.Encoding.ASCII.GetBytes(data);
+                    byte[] com_send = Encoding.ASCII.GetBytes(data);
                     print.WriteUsb(handle, com_send, (ushort)com_send.Length);
                }
                reader.Close();
